@@ -256,7 +256,7 @@ public class Menu : MonoBehaviour
             }
 			// The second slot unlocks only when this key holds 1. Otherwise it is drawn with the
 			// locked style and does nothing when pressed.
-			if (PlayerPrefs.GetInt ("Active_Levell") == 1) 
+			if (PlayerPrefs.GetInt ("OneCleared") == 1) 
 			{
 				if (GUI.Button (new Rect (SW * 0.33f, SH - SH * 0.8f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, mySkin.customStyles [11])) {
 					if (PlayerPrefs.GetString ("SoundOn") == "True") {
@@ -278,7 +278,7 @@ public class Menu : MonoBehaviour
 			}
 			// The third slot opens its briefing instead of loading a scene. Clearing level_menu
 			// hides the grid behind the briefing.
-			if(PlayerPrefs.GetInt("Active_Level2") == 2)
+			if(PlayerPrefs.GetInt("TwoCleared") == 1)
 			{
 			if(GUI.Button (new Rect(SW * 0.55f,SH - SH * 0.8f,Screen.height * 0.2f,Screen.height * 0.2f), string.Empty,mySkin.customStyles[12]))
 				  {
@@ -382,7 +382,7 @@ public class Menu : MonoBehaviour
 				}
 				SelectedLevel = 3;
 				StartCoroutine(Load());
-				Application.LoadLevel(1);
+				Application.LoadLevel(3);
 			}
 		}
     

@@ -1,6 +1,8 @@
 using System;
 using UnityEngine;
 
+public enum RotationAxes { MouseXAndY, MouseX, MouseY }
+
 /// <summary>
 /// Rotates this transform relative to originalRotation. rotationX is yaw around up and rotationY is
 /// pitch.

@@ -415,7 +415,6 @@ public class PlayerFire : MonoBehaviour
 
         if (PlayerPrefs.GetInt("MisiionCompleted") == 0)
         {
-            Time.timeScale = 1;
             MissionCompleteDialog.gameObject.SetActive(false);
         }
 
@@ -601,7 +600,8 @@ public class PlayerFire : MonoBehaviour
         if (!isPause && health > 0 && !SniperEnemyAI.enemiesStop && !ButtonPressed.CameraMove && !ButtonPressed.PaussedPress && PlayerPrefs.GetInt("MisiionFailed") == 0 && PlayerPrefs.GetInt("MisiionCompleted") == 0)
             DrawGamePlayGUI();
 
-        // Zero health marks the mission as failed. losseFunction sets FailedPetrol 5 s later.
+        // Zero health marks the mission as failed. losseFunction sets FailedPetrol 5 s of game time
+        // later, and game time stands still while the failed screen is up.
         if (health <= 0)
         {
             PlayerPrefs.SetInt("MisiionFailed", 1);
@@ -626,9 +626,7 @@ public class PlayerFire : MonoBehaviour
 
             if (score > bestScore)
             {
-                // The stored best grows by the whole score rather than being replaced. A score of
-                // 50 over a stored 30 saves 80.
-                bestScore = score + PlayerPrefs.GetInt("bestScore");
+                bestScore = score;
                 PlayerPrefs.SetInt("bestScore", bestScore);
                 PlayerPrefs.Save();
             }

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum PatrolBehaviorState { MovingToNextPatrolPoint, WaitingForNextMove }
+
 [System.Serializable]
 public class StaticEnemyAI :MonoBehaviour
 {
