@@ -55,6 +55,7 @@ public class LevelTests : GameTest
     {
         Start(1);
         var fire = Find<PlayerFire>();
+        Assert.False(fire.SPlayerProperties.GunTT.activeSelf || fire.SPlayerProperties.RL.activeSelf);
         fire.SelWeapon = fire.WEAPON_TT;
         fire.changeWeapon();
         Assert.True(fire.SPlayerProperties.GunTT.activeSelf);
