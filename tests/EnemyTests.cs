@@ -73,8 +73,7 @@ public class EnemyTests : GameTest
         Engine.Frame();
         Assert.Equal(health - 0.0008f, PlayerFire.health, 5);
 
-        Find<LevelController>().Pause();
-        Engine.Frame();
+        Press<LevelController>(c => c.Pause());
         health = PlayerFire.health;
         Frames(10);
         Assert.Equal(health, PlayerFire.health);

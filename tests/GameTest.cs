@@ -67,6 +67,13 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
+    /// <summary>Calls a method of the scene's component, as a wired UI button does, then runs a frame.</summary>
+    protected static void Press<T>(Action<T> button) where T : Component
+    {
+        button(Find<T>());
+        Engine.Frame();
+    }
+
     /// <summary>A touch on PlayerFire's fire button, in screen points, then the frames until the rifle is ready again.</summary>
     protected static void Shoot()
     {

@@ -135,14 +135,12 @@ public class LevelTests : GameTest
     {
         Start(1);
         var fire = Find<PlayerFire>();
-        Find<LevelController>().Pause();
-        Engine.Frame();
+        Press<LevelController>(c => c.Pause());
         Assert.Equal(0, Time.timeScale);
         Assert.True(fire.PauseDialog.activeSelf);
         Assert.False(fire.PauseButton.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Paused"));
-        Find<LevelController>().Resume();
-        Engine.Frame();
+        Press<LevelController>(c => c.Resume());
         Assert.Equal(1, Time.timeScale);
         Assert.False(fire.PauseDialog.activeSelf);
         Assert.True(fire.PauseButton.activeSelf);
@@ -154,26 +152,21 @@ public class LevelTests : GameTest
     {
         Start(1);
         var first = Find<PlayerFire>();
-        Find<LevelController>().Restart();
-        Engine.Frame();
+        Press<LevelController>(c => c.Restart());
         Assert.Equal(1, Application.loadedLevel);
         Assert.False(first);
         Engine.Frame();
-        Find<LevelController>().CompleteMenu();
-        Engine.Frame();
+        Press<LevelController>(c => c.CompleteMenu());
         Assert.Equal((0, 1), (Application.loadedLevel, PlayerPrefs.GetInt("OneCleared")));
 
         Start(2);
-        Find<LevelController>().CompleteRestart();
-        Engine.Frame();
+        Press<LevelController>(c => c.CompleteRestart());
         Assert.Equal((2, 1), (Application.loadedLevel, PlayerPrefs.GetInt("TwoCleared")));
         Engine.Frame();
-        Find<LevelController>().Next();
-        Engine.Frame();
+        Press<LevelController>(c => c.Next());
         Assert.Equal(3, Application.loadedLevel);
         Engine.Frame();
-        Find<LevelController>().Menu();
-        Engine.Frame();
+        Press<LevelController>(c => c.Menu());
         Assert.Equal(0, Application.loadedLevel);
     }
 
@@ -181,8 +174,7 @@ public class LevelTests : GameTest
     public void Completing_mission_3_records_nothing()
     {
         Start(3);
-        Find<LevelController>().CompleteMenu();
-        Engine.Frame();
+        Press<LevelController>(c => c.CompleteMenu());
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(0, PlayerPrefs.GetInt("OneCleared") + PlayerPrefs.GetInt("TwoCleared"));
     }
@@ -205,16 +197,13 @@ public class LevelTests : GameTest
     {
         Start(1);
         var ads = AdsManager.SharedObject();
-        Find<LevelController>().Pause();
-        Engine.Frame();
+        Press<LevelController>(c => c.Pause());
         ads.HideAdmobInterstitial();
         Frames(5);
         Assert.False(ads.IsInterstitialShowing);
         Assert.True(ads.IsBannerShowing);
-        Find<LevelController>().Resume();
-        Engine.Frame();
-        Find<LevelController>().Pause();
-        Engine.Frame();
+        Press<LevelController>(c => c.Resume());
+        Press<LevelController>(c => c.Pause());
         Assert.True(ads.IsInterstitialShowing);
     }
 }

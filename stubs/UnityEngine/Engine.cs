@@ -52,13 +52,7 @@ namespace UnityEngine
         /// <summary>Empties the scene and starts time again, keeping PlayerPrefs in the file at prefsPath.</summary>
         public static void Reset(string prefsPath)
         {
-            foreach (var o in objects.ToList())
-                o.DestroyNow();
-            invokes.Clear();
-            routines.Clear();
-            destroys.Clear();
-            loads.Clear();
-            pendingLevel = null;
+            ClearScene();
             Time.time = 0;
             Time.timeScale = 1;
             QuitRequested = false;
@@ -69,20 +63,26 @@ namespace UnityEngine
         /// <summary>Destroys every object and builds scene index, as at the end of a frame.</summary>
         public static void LoadLevel(int index)
         {
-            pendingLevel = null;
             if (!Scenes.TryGetValue(index, out var build))
             {
+                pendingLevel = null;
                 Debug.Log($"Level {index} couldn't be loaded: it is not registered");
                 return;
             }
+            ClearScene();
+            Application.loadedLevel = index;
+            build();
+        }
+
+        static void ClearScene()
+        {
             foreach (var o in objects.ToList())
                 o.DestroyNow();
             invokes.Clear();
             routines.Clear();
             destroys.Clear();
             loads.Clear();
-            Application.loadedLevel = index;
-            build();
+            pendingLevel = null;
         }
 
         /// <summary>
