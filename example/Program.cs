@@ -26,9 +26,9 @@ public static class Program
             {
                 Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
             }
-            catch (Exception e) when (e is FormatException or ArgumentException or IndexOutOfRangeException or InvalidOperationException)
+            catch (Exception e)
             {
-                Console.WriteLine("? " + e.Message);
+                Console.WriteLine("? " + (e.InnerException ?? e).Message);
             }
         }
         if (Engine.QuitRequested)
@@ -84,10 +84,10 @@ public static class Program
                 var component = Engine.Objects.SelectMany(Components)
                     .FirstOrDefault(c => c.GetType().Name == names[0]) ?? throw new ArgumentException("no " + names[0] + " in this scene");
                 if (words[0] == "press")
-                    component.GetType().GetMethod(names[1], Type.EmptyTypes).Invoke(component, null);
+                    (component.GetType().GetMethod(names[1], Type.EmptyTypes) ?? throw new ArgumentException("no method " + words[1])).Invoke(component, null);
                 else
                 {
-                    var field = component.GetType().GetField(names[1]);
+                    var field = component.GetType().GetField(names[1]) ?? throw new ArgumentException("no field " + words[1]);
                     field.SetValue(component, Convert.ChangeType(words[2], field.FieldType, CultureInfo.InvariantCulture));
                 }
                 break;
@@ -114,8 +114,12 @@ public static class Program
         var active = Engine.Objects.Where(o => o.activeInHierarchy).ToList();
         foreach (var o in active)
         {
-            var parts = Components(o).Where(c => c is not Transform).Select(c => c.GetType().Name + (c is Behaviour b && !b.enabled ? "(off)" : ""));
-            Console.WriteLine($"  {Path(o)} [{string.Join(" ", parts)}]");
+            var parts = Components(o).Where(c => c is not Transform).Select(c => c.GetType().Name
+                + (c is Behaviour b && !b.enabled ? "(off)" : "")
+                + (c is AudioSource a && a.isPlaying ? $"(playing {a.clip.name})" : ""));
+            var angles = o.transform.eulerAngles;
+            var turned = angles.x != 0 || angles.y != 0 || angles.z != 0 ? $" turned {angles}" : "";
+            Console.WriteLine($"  {Path(o)} at {o.transform.position}{turned} [{string.Join(" ", parts)}]");
         }
         foreach (var text in active.Select(o => o.GetComponent<Text>()).Where(t => t))
             Console.WriteLine($"  text {Path(text.gameObject)}: \"{text.text}\"");

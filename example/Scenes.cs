@@ -79,13 +79,16 @@ public static class Scenes
         var control = canvas.AddComponent<MenuControl>();
         Fill(control, canvas);
         var navigation = canvas.AddComponent<ButtonNavigation>();
-        foreach (var (level, slider, text) in new[] { (1, "loadSlider", "loadingText"), (2, "loadSlider2", "loadingText2"), (3, "loadSlider3", "loadingText3") })
-        {
-            var screen = Make($"Level{level}Texture", canvas, active: false);
-            typeof(ButtonNavigation).GetField(screen.name).SetValue(navigation, screen);
-            typeof(ButtonNavigation).GetField(slider).SetValue(navigation, Make<Slider>(slider, screen));
-            typeof(ButtonNavigation).GetField(text).SetValue(navigation, Make<Text>(text, screen));
-        }
+        // The loading screens, each with its progress slider and text.
+        navigation.Level1Texture = Make("Level1Texture", canvas, false);
+        navigation.loadSlider = Make<Slider>("loadSlider", navigation.Level1Texture);
+        navigation.loadingText = Make<Text>("loadingText", navigation.Level1Texture);
+        navigation.Level2Texture = Make("Level2Texture", canvas, false);
+        navigation.loadSlider2 = Make<Slider>("loadSlider2", navigation.Level2Texture);
+        navigation.loadingText2 = Make<Text>("loadingText2", navigation.Level2Texture);
+        navigation.Level3Texture = Make("Level3Texture", canvas, false);
+        navigation.loadSlider3 = Make<Slider>("loadSlider3", navigation.Level3Texture);
+        navigation.loadingText3 = Make<Text>("loadingText3", navigation.Level3Texture);
         navigation.MissionActive = new[] { Make("MissionActive0", canvas), Make("MissionActive1", canvas, false), Make("MissionActive2", canvas, false) };
         Fill(navigation, canvas);
         foreach (var hidden in new[] { navigation.Commando, navigation.Misiion, navigation.PlayMission1, navigation.PlayMission2, navigation.PlayMission3 })
