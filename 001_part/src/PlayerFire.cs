@@ -600,8 +600,8 @@ public class PlayerFire : MonoBehaviour
         if (!isPause && health > 0 && !SniperEnemyAI.enemiesStop && !ButtonPressed.CameraMove && !ButtonPressed.PaussedPress && PlayerPrefs.GetInt("MisiionFailed") == 0 && PlayerPrefs.GetInt("MisiionCompleted") == 0)
             DrawGamePlayGUI();
 
-        // Zero health marks the mission as failed. losseFunction sets FailedPetrol 5 s of game time
-        // later, and game time stands still while the failed screen is up.
+        // Zero health marks the mission as failed, and Update then stops game time, so the
+        // losseFunction invoked here to set FailedPetrol waits while the failed screen is up.
         if (health <= 0)
         {
             PlayerPrefs.SetInt("MisiionFailed", 1);

@@ -86,7 +86,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for behaviours new to it, Update, the due Invokes and coroutine steps,
+        /// One frame: Start for the behaviours new to it, then for those started, Update, the due Invokes and coroutine steps,
         /// the animations, OnGUI, then the due Destroys and a pending level load.
         /// </summary>
         public static void Frame()
@@ -100,7 +100,7 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (var b in behaviours.Where(Live))
+            foreach (var b in behaviours.Where(b => Live(b) && b.started))
                 Call(b, "Update");
 
             foreach (var due in invokes.Where(i => i.time <= Time.time).ToList())
@@ -117,7 +117,7 @@ namespace UnityEngine
 
             Drawn.Clear();
             Buttons.Clear();
-            foreach (var b in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(Live).ToList())
+            foreach (var b in behaviours.Where(b => Live(b) && b.started))
                 Call(b, "OnGUI");
 
             foreach (var due in destroys.Where(d => d.time <= Time.time).ToList())
