@@ -6,8 +6,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The game's scenes, built in code as Unity builds them from scene files: scene 0 the menu, scenes
-/// 1 to 3 the levels. Objects that no job looks at are blank placeholders, kept under the inactive
-/// object "Assets" as prefabs and art are kept out of a live scene.
+/// 1 to 3 the levels. The fields a scene leaves empty get blank placeholders; those that are not
+/// part of the scene's layout are kept under the inactive object "Assets", as prefabs and art are
+/// kept out of a live scene.
 /// </summary>
 public static class Scenes
 {
