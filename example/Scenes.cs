@@ -163,21 +163,23 @@ public static class Scenes
         Body("HealthPack", "Health", null, 4, 6.93f);
         Body("Tank", "TankBody", null, -4, 6.93f);
 
-        var patrolObject = Make("PatrolEnemy", x: 10, z: -6);
+        // Each enemy is one body, its own model: the shot plays the death clip on the object hit.
+        var patrolObject = Body("PatrolEnemy", "PatrolEnemy", null, 10, -6);
         patrolObject.AddComponent<Rigidbody>();
         patrolObject.AddComponent<Animation>();
         patrolObject.AddComponent<AudioSource>();
         var patrol = patrolObject.AddComponent<StaticEnemyAI>();
-        patrol.model = Make<Animation>("Model", patrolObject).transform;
+        patrol.model = patrolObject.transform;
         patrol.patrolPoints = new[] { Make("PatrolPoint1", x: 10, z: -4).transform, Make("PatrolPoint2", x: 10, z: 4).transform };
         patrol.patrolWalkAnimationList = new[] { new AnimationClip { name = "walk" } };
         Fill(patrol);
 
         var chargingObject = Body("ChargingEnemy", "StaticEnemyGun", null, -20, 0);
         chargingObject.AddComponent<Rigidbody>();
+        chargingObject.AddComponent<Animation>();
         chargingObject.AddComponent<AudioSource>();
         var charging = chargingObject.AddComponent<StaticEnemyAIsit>();
-        charging.model = Make<Animation>("Model", chargingObject).transform;
+        charging.model = chargingObject.transform;
         charging.enemyForDist = chargingObject.transform;
         charging.playerForDist = player.transform;
         charging.bulletPosition = Make("BulletPosition", chargingObject).transform;

@@ -24,6 +24,29 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void The_patrol_and_the_charging_enemy_die_where_they_are_shot_and_stop_attacking()
+    {
+        Start(1);
+        var fire = Find<PlayerFire>();
+        Find("ChargingEnemy").SetActive(false);
+        foreach (var enemy in new[] { Find("PatrolEnemy"), Find("ChargingEnemy") })
+        {
+            enemy.SetActive(true);
+            enemy.transform.position = new Vector3(0, 0, 5);
+            Touch(1187, 150);
+            var (position, health) = (enemy.transform.position, PlayerFire.health);
+            Seconds(2);
+            Assert.Equal(position, enemy.transform.position);
+            Assert.Equal(health, PlayerFire.health);
+            Seconds(1.6f);
+            Assert.False(enemy);
+        }
+        Assert.Equal("20", fire.ScoreText.text);
+        Assert.Equal("2 / 18", fire.EnemiesText.text);
+        Assert.DoesNotContain("Exception", Log.ToString());
+    }
+
+    [Fact]
     public void An_empty_magazine_reloads_thirty_rounds_from_the_reserve()
     {
         Start(1);
