@@ -39,6 +39,15 @@ public static class Scenes
         return o;
     }
 
+    /// <summary>An enemy: one body that is its own model, so a shot plays the death clip on the object hit.</summary>
+    static GameObject Enemy(string name, string tag, GameObject parent, float x, float z)
+    {
+        var o = Body(name, tag, parent, x, z);
+        o.AddComponent<Rigidbody>();
+        o.AddComponent<Animation>();
+        return o;
+    }
+
     static T Make<T>(string name, GameObject parent) where T : Component => Make(name, parent).AddComponent<T>();
 
     /// <summary>Each empty public field of c gets a blank placeholder of its type, named after it, under parent.</summary>
@@ -151,11 +160,7 @@ public static class Scenes
         {
             fire.level[wave] = Make("Wave" + wave, active: wave == 0);
             for (int i = 0; i < 6; i++)
-            {
-                var enemy = Body("Enemy" + i, i % 2 == 0 ? "StaticEnemyRifle" : "StaticEnemyGun", fire.level[wave], 0, 10 + wave * 8 + i);
-                enemy.AddComponent<Rigidbody>();
-                enemy.AddComponent<Animation>();
-            }
+                Enemy("Enemy" + i, i % 2 == 0 ? "StaticEnemyRifle" : "StaticEnemyGun", fire.level[wave], 0, 10 + wave * 8 + i);
         }
         Fill(fire);
 
@@ -163,10 +168,7 @@ public static class Scenes
         Body("HealthPack", "Health", null, 4, 6.93f);
         Body("Tank", "TankBody", null, -4, 6.93f);
 
-        // Each enemy is one body, its own model: the shot plays the death clip on the object hit.
-        var patrolObject = Body("PatrolEnemy", "PatrolEnemy", null, 10, -6);
-        patrolObject.AddComponent<Rigidbody>();
-        patrolObject.AddComponent<Animation>();
+        var patrolObject = Enemy("PatrolEnemy", "PatrolEnemy", null, 10, -6);
         patrolObject.AddComponent<AudioSource>();
         var patrol = patrolObject.AddComponent<StaticEnemyAI>();
         patrol.model = patrolObject.transform;
@@ -174,9 +176,7 @@ public static class Scenes
         patrol.patrolWalkAnimationList = new[] { new AnimationClip { name = "walk" } };
         Fill(patrol);
 
-        var chargingObject = Body("ChargingEnemy", "StaticEnemyGun", null, -20, 0);
-        chargingObject.AddComponent<Rigidbody>();
-        chargingObject.AddComponent<Animation>();
+        var chargingObject = Enemy("ChargingEnemy", "StaticEnemyGun", null, -20, 0);
         chargingObject.AddComponent<AudioSource>();
         var charging = chargingObject.AddComponent<StaticEnemyAIsit>();
         charging.model = chargingObject.transform;
