@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +18,7 @@ public class EnemyTests : GameTest
         Assert.Equal(25, look.rotationX);
         Touch(400, 300, 0, 100);
         Assert.Equal(20, look.rotationY);
+        Assert.Equal("(340, 25, 0)", look.transform.localEulerAngles.ToString());
 
         Application.platform = RuntimePlatform.WindowsEditor;
         (Engine.MouseHeld, Engine.MousePosition, Engine.MouseDelta) = (true, new Vector3(400, 300, 0), new Vector2(10, 0));
@@ -36,23 +39,33 @@ public class EnemyTests : GameTest
     [Fact]
     public void The_patrol_enemy_walks_to_its_point_then_shoots_the_player_and_stands_still_while_paused()
     {
-        Start(1);
+        Engine.LoadLevel(1);
         Find("ChargingEnemy").SetActive(false);
         var patrol = Find<StaticEnemyAI>();
+        patrol.patrolWalkAnimationList = new[] { new AnimationClip { name = "walk" }, new AnimationClip { name = "limp" } };
+        Engine.Frame();
         Find<LevelController>().Pause();
         var position = patrol.transform.position;
         Seconds(1);
         Assert.Equal(position, patrol.transform.position);
         Find<LevelController>().Resume();
-        Seconds(1);
+        var walks = new HashSet<string>();
+        for (int i = 0; i < 50; i++)
+        {
+            Engine.Frame();
+            walks.UnionWith(patrol.patrolWalkAnimationList.Select(c => c.name).Where(patrol.model.animation.IsPlaying));
+        }
+        Assert.Single(walks);
         Assert.Equal(-4, patrol.transform.position.z, 0);
         Frames(10);
         Assert.True(patrol.model.animation.IsPlaying(patrol.attackAnim.name));
-        Assert.True(PlayerFire.health < 1);
+        var health = PlayerFire.health;
+        Engine.Frame();
+        Assert.Equal(health - 0.0054f * Time.deltaTime, PlayerFire.health, 6);
 
         PlayerPrefs.SetInt("MisiionCompleted", 1);
         Engine.Frame();
-        var health = PlayerFire.health;
+        health = PlayerFire.health;
         Frames(10);
         Assert.Equal(health, PlayerFire.health);
         Assert.False(patrol.model.animation.isPlaying);
@@ -71,7 +84,7 @@ public class EnemyTests : GameTest
         Assert.True(enemy.model.animation.IsPlaying(enemy.attackAnim.name));
         var health = PlayerFire.health;
         Engine.Frame();
-        Assert.Equal(health - 0.0008f, PlayerFire.health, 5);
+        Assert.Equal(health - 0.048f * Time.deltaTime, PlayerFire.health, 6);
 
         Press<LevelController>(c => c.Pause());
         health = PlayerFire.health;
@@ -109,6 +122,6 @@ public class EnemyTests : GameTest
         Assert.Single(Engine.Objects, o => o.name == "bullet(Clone)");
         Seconds(0.52f);
         enemy.BulletFire();
-        Assert.Equal(2, System.Linq.Enumerable.Count(Engine.Objects, o => o.name == "bullet(Clone)"));
+        Assert.Equal(2, Engine.Objects.Count(o => o.name == "bullet(Clone)"));
     }
 }

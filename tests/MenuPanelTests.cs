@@ -36,6 +36,13 @@ public class MenuPanelTests : GameTest
 
         navigation.Yes();
         Assert.True(Engine.QuitRequested);
+
+        navigation.play();
+        Start(0);
+        Assert.True(Find("playButton").activeSelf);
+        Assert.False(Find("Levelbutton").activeSelf);
+        Key(KeyCode.Escape);
+        Assert.True(Find("Quitbutton").activeSelf);
     }
 
     [Fact]

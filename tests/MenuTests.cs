@@ -89,8 +89,9 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Escape_on_the_level_grid_returns_to_the_main_menu_without_the_quit_dialog()
+    public void Escape_on_the_level_grid_or_the_level_3_briefing_returns_to_the_main_menu_without_the_quit_dialog()
     {
+        PlayerPrefs.SetInt("TwoCleared", 1);
         Start(0);
         Click(200, 360);
         Key(KeyCode.Escape);
@@ -98,5 +99,15 @@ public class MenuTests : GameTest
         Assert.True(Drawn("logo"));
         Assert.False(Drawn("texQuit"));
         Assert.Equal(1, PlayerPrefs.GetInt("adsBlock"));
+
+        Click(200, 360);
+        Click(770, 210);
+        Key(KeyCode.Escape);
+        Engine.Frame();
+        Assert.True(Drawn("logo"));
+        Assert.False(Drawn("missionTexture3"));
+        Click(800, 530);
+        Engine.Frame();
+        Assert.Equal(0, Application.loadedLevel);
     }
 }

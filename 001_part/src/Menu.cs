@@ -48,10 +48,10 @@ public class Menu : MonoBehaviour
     public GameObject text1;
     /// <summary>
     /// SW and SH are read once here and are not updated later in this class, so every layout uses
-    /// the screen size from construction time. rectTryMe is a square, 25.6% of the screen height on
-    /// each side, in the bottom-left corner. At 1080 px high that is about 276 px.
+    /// the screen size read in Awake. rectTryMe is a square, 25.6% of the screen height on each
+    /// side, in the bottom-left corner. At 1080 px high that is about 276 px.
     /// </summary>
-    public Menu()
+    public virtual void Awake()
     {
         SW = Screen.width;
         SH = Screen.height;
@@ -128,6 +128,8 @@ public class Menu : MonoBehaviour
 			missionOn2 = false;
 		if(missionOn == val && Input.GetKeyDown(KeyCode.Escape))
 			missionOn = false;
+		if(missionOn3 == val && Input.GetKeyDown(KeyCode.Escape))
+			missionOn3 = false;
         // The music source follows the stored preference every frame. Any value other than "True"
         // or "False" leaves it unchanged.
         if (PlayerPrefs.GetString("MusicOn") == "True")

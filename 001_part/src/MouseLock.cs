@@ -55,6 +55,7 @@ public class MouseLock : MonoBehaviour
                 else if (axes == RotationAxes.MouseX)
                 {
                     rotationX += Input.GetAxis("Mouse X")*sensitivityX;
+                    rotationX = ClampAngle(rotationX, minimumX, maximumX);
 
                     Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
 
@@ -91,9 +92,9 @@ public class MouseLock : MonoBehaviour
 
                             transform.localRotation = originalRotation * xQuaternion * yQuaternion;
 
-                            var v = transform.localRotation;
+                            var v = transform.localEulerAngles;
                             v.z = 0;
-                            transform.localRotation = v;
+                            transform.localEulerAngles = v;
                         }
                         else if (axes == RotationAxes.MouseX)
                         {
@@ -104,9 +105,9 @@ public class MouseLock : MonoBehaviour
 
                             transform.localRotation = originalRotation * xQuaternion;
 
-                            var v = transform.localRotation;
+                            var v = transform.localEulerAngles;
                             v.z = 0;
-                            transform.localRotation = v;
+                            transform.localEulerAngles = v;
                         }
                         else
                         {
@@ -116,9 +117,9 @@ public class MouseLock : MonoBehaviour
                             Quaternion yQuaternion = Quaternion.AngleAxis(-rotationY, Vector3.right);
                             transform.localRotation = originalRotation * yQuaternion;
 
-                            var v = transform.localRotation;
+                            var v = transform.localEulerAngles;
                             v.z = 0;
-                            transform.localRotation = v;
+                            transform.localEulerAngles = v;
                         }
                     }
         }
@@ -137,7 +138,7 @@ public class MouseLock : MonoBehaviour
         originalRotation = transform.localRotation;
     }
 
-    public MouseLock()
+    public virtual void Awake()
     {
         
         // Drags in the right-most 15% of the screen do not turn the camera. At 1920 px wide, only

@@ -89,11 +89,11 @@ public class PlayerFire : MonoBehaviour
     public AudioClip explosionSound;
     public AudioClip playerBreathe;
     /// <summary>
-    /// The screen size is read once when the component is created, so a later resolution change
-    /// does not move any of the layouts based on it.
+    /// The screen size is read once in Start, so a later resolution change does not move any of
+    /// the layouts based on it.
     /// </summary>
-    private float SW = Screen.width;
-    private float SH = Screen.height;
+    private float SW;
+    private float SH;
     public GUISkin guiSkin;
     private Texture texPause;
     public Texture texFire;
@@ -201,6 +201,8 @@ public class PlayerFire : MonoBehaviour
 
     public virtual void Start()
     {
+        SW = Screen.width;
+        SH = Screen.height;
         health = 1;
         PlayerProperties.playerHealth = 1;
         levelActive = 0;
@@ -297,7 +299,7 @@ public class PlayerFire : MonoBehaviour
 
             AllTexture.SetActive(true);
             ScoreText.text = string.Empty + score;
-            EnemiesText.text = Enemies + " / 18";
+            EnemiesText.text = Enemies + " / " + (Application.loadedLevel == 3 ? 36 : Application.loadedLevel == 2 ? 24 : 18);
             BulletText.text = playerGunBurst + " / " + countReload;
         }
         else

@@ -75,11 +75,13 @@ public class StaticEnemyAI :MonoBehaviour
 	
 	public AudioClip breathSound;
 	public AudioClip walkingSound;
+	AnimationClip patrolWalkAnimation;
 	public virtual void PlayRandomWalkAnimation()
 	{
 		// The integer Random.Range excludes its upper bound, so every clip can be picked. The list
-		// must not be empty.
-		animation.CrossFade(patrolWalkAnimationList[Random.Range(0,patrolWalkAnimationList.GetLength(0))].name, 0.2f, PlayMode.StopAll );
+		// must not be empty. The clip picked here is kept until the next patrol point.
+		patrolWalkAnimation = patrolWalkAnimationList[Random.Range(0,patrolWalkAnimationList.GetLength(0))];
+		animation.CrossFade(patrolWalkAnimation.name, 0.2f, PlayMode.StopAll );
 	}
 	public virtual void PlayRandomIdleAnimation()
 	{
@@ -174,7 +176,7 @@ public class StaticEnemyAI :MonoBehaviour
 		{
 			UpdateMovingToNextPatrolPoint();
 			FireSound=false;
-			model.animation.Play(patrolWalkAnimationList[Random.Range(0,patrolWalkAnimationList.GetLength(0))].name);
+			model.animation.Play(patrolWalkAnimation.name);
 		}
 		else if(patrolBehaviorState == PatrolBehaviorState.WaitingForNextMove&&!ButtonPressed.PaussedPress&&PlayerPrefs.GetInt("MisiionFailed")==0&&PlayerPrefs.GetInt("MisiionCompleted")==0&&!model.animation.IsPlaying("MG_Die_on_back")&&!model.animation.IsPlaying("Daying_on_back")&&!model.animation.IsPlaying("Daying_on_belt"))
 		{
@@ -199,12 +201,13 @@ public class StaticEnemyAI :MonoBehaviour
 				if(Hit.collider.tag=="Player"||Hit.collider.tag=="MainCamera")
 					if(PlayerPrefs.GetInt("MisiionFailed")==0)
 				{
+					// Damage is given per second, scaled by the frame's time.
 					if(Application.loadedLevel==1)
-						PlayerFire.health-=0.00009f;
+						PlayerFire.health-=0.0054f*Time.deltaTime;
 					if(Application.loadedLevel==2)
-						PlayerFire.health-=0.00009f;
+						PlayerFire.health-=0.0054f*Time.deltaTime;
 					if(Application.loadedLevel==3)
-						PlayerFire.health-=0.00009f;
+						PlayerFire.health-=0.0054f*Time.deltaTime;
 				
 					// This flag limits the attack sound to one call per second while the ray keeps
 					// hitting, and ZombieHitPlayer clears it.

@@ -158,7 +158,7 @@ public class StaticEnemyAIsit : MonoBehaviour
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
 		}
-		else if (PlayerFire.isPause)
+		else if (PlayerFire.isPause || PlayerPrefs.GetInt("MisiionFailed") == 1 || PlayerPrefs.GetInt("MisiionCompleted") == 1)
 		{
 			model.animation.Stop();
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
@@ -306,20 +306,20 @@ public class StaticEnemyAIsit : MonoBehaviour
 				Debug.DrawRay(hitInfo.point, direction, Color.green);
 				if ((hitInfo.collider.tag == "Player" || hitInfo.collider.tag == "MainCamera") && PlayerPrefs.GetInt("MisiionFailed") == 0 && PlayerPrefs.GetInt("MisiionCompleted") == 0 && !ButtonPressed.PaussedPress)
 				{
-					// Damage is applied once per frame and depends on the scene index, so it
-					// scales with frame rate. At 60 fps in scene 1 it removes 0.048 per second,
-					// and scenes other than 1–3 take none.
+					// Damage is given per second, scaled by the frame's time, and depends on the
+					// scene index: scene 1 removes 0.048 per second, and scenes other than 1–3
+					// take none.
 					if (Application.loadedLevel == 1)
 					{
-						PlayerFire.health -= 0.0008f;
+						PlayerFire.health -= 0.048f * Time.deltaTime;
 					}
 					if (Application.loadedLevel == 2)
 					{
-						PlayerFire.health -= 0.0005f;
+						PlayerFire.health -= 0.03f * Time.deltaTime;
 					}
 					if (Application.loadedLevel == 3)
 					{
-						PlayerFire.health -= 0.0005f;
+						PlayerFire.health -= 0.03f * Time.deltaTime;
 					}
 					Invoke("Spark", 0.5f);
 					// Allows only one attack sound to be pending at a time. ZombieHitPlayer clears

@@ -22,6 +22,8 @@ public class MenuControl : MonoBehaviour {
 
 	void Start () {
 		IsPlay = true;
+		IsLevel = false;
+		IsQuit = false;
 		if(PlayerPrefs.GetInt("abc")==1)
 		{
 		}

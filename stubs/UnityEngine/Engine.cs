@@ -19,6 +19,8 @@ namespace UnityEngine
         static readonly List<(Object target, float time)> destroys = new List<(Object, float)>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         internal static int? pendingLevel;
+        /// <summary>True while a script's constructor runs.</summary>
+        internal static bool constructing;
         static int frameCount;
 
         // Input for the next frame, cleared after it.
@@ -86,7 +88,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for the behaviours new to it, then for those started, Update, the due Invokes and coroutine steps,
+        /// One frame: Awake for the behaviours new to it on active objects, Start for the enabled ones
+        /// new to it, then for those started, Update, the due Invokes and coroutine steps,
         /// the animations, OnGUI, then the due Destroys and a pending level load.
         /// </summary>
         public static void Frame()
@@ -95,6 +98,11 @@ namespace UnityEngine
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.time += Time.deltaTime;
             var behaviours = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            foreach (var b in behaviours.Where(b => b && b.gameObject.activeInHierarchy && !b.awake))
+            {
+                b.awake = true;
+                Call(b, "Awake");
+            }
             foreach (var b in behaviours.Where(b => Live(b) && !b.started))
             {
                 b.started = true;

@@ -5,6 +5,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -67,9 +69,23 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
+        /// <summary>As in Unity, an exception in a script's constructor goes to the log and the component is kept as far as it got.</summary>
         public Component AddComponent(Type type)
         {
-            var c = (Component)Activator.CreateInstance(type);
+            var c = (Component)RuntimeHelpers.GetUninitializedObject(type);
+            Engine.constructing = c is MonoBehaviour;
+            try
+            {
+                type.GetConstructor(Type.EmptyTypes).Invoke(c, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.Log($"{e.InnerException.GetType().Name} in {type.Name}'s constructor: {e.InnerException.Message}");
+            }
+            finally
+            {
+                Engine.constructing = false;
+            }
             c.gameObject = this;
             components.Add(c);
             return c;
@@ -149,7 +165,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
+        internal bool awake, started;
 
         /// <summary>Calls the method of that name on this script after time seconds of game time.</summary>
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
@@ -164,7 +180,7 @@ namespace UnityEngine
         internal override Component Copy()
         {
             var copy = (MonoBehaviour)base.Copy();
-            copy.started = false;
+            copy.awake = copy.started = false;
             return copy;
         }
     }
@@ -213,6 +229,12 @@ namespace UnityEngine
         {
             get => rotation.eulerAngles;
             set => rotation = Quaternion.Euler(value.x, value.y, value.z);
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get => localRotation.eulerAngles;
+            set => localRotation = Quaternion.Euler(value.x, value.y, value.z);
         }
 
         public Vector3 forward

@@ -81,11 +81,25 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => Engine.Touches[index];
     }
 
-    /// <summary>Set by the host; 1280 x 720 unless set.</summary>
+    /// <summary>
+    /// Set by the host; 1280 x 720 unless set. As in Unity, reading it in a MonoBehaviour's
+    /// constructor or field initializer raises a UnityException.
+    /// </summary>
     public static class Screen
     {
-        public static int width = 1280;
-        public static int height = 720;
+        static int screenWidth = 1280, screenHeight = 720;
+
+        public static int width { get => Read(screenWidth, "width"); set => screenWidth = value; }
+        public static int height { get => Read(screenHeight, "height"); set => screenHeight = value; }
+
+        static int Read(int size, string name) => Engine.constructing
+            ? throw new UnityException($"get_{name} is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.")
+            : size;
+    }
+
+    public class UnityException : Exception
+    {
+        public UnityException(string message) : base(message) { }
     }
 
     /// <summary>Kept in a JSON file, as a device keeps them, so they outlive a run.</summary>
