@@ -99,6 +99,6 @@ public class LevelController : MonoBehaviour
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds((float) 0);
+		yield return new WaitForSeconds(0);
 	}
 }

@@ -107,28 +107,27 @@ public class Menu : MonoBehaviour
 	
         // Escape can match several checks below in the same frame. If the level list is open,
         // isQuit is toggled twice, so its value ends up unchanged.
-        bool val = true;
         if (Input.GetKeyDown(KeyCode.Escape)&&!showHelp)
         {
 			showHelp = false;
             isQuit = !isQuit;
         }
         // If the static level_menu flag is set anywhere, the level list reopens.
-        if(PlayerFire.level_menu == val)
+        if(PlayerFire.level_menu)
            ShowLevel = true;
 
-        if (Input.GetKeyDown(KeyCode.Escape) && ShowLevel == val)
+        if (Input.GetKeyDown(KeyCode.Escape) && ShowLevel)
         {
             PlayerFire.level_menu = false;
             ShowLevel = false;
             PlayerPrefs.SetInt("adsBlock", 1);
             isQuit = !isQuit;
         }
-		if(missionOn2 == val && Input.GetKeyDown(KeyCode.Escape))
+		if(missionOn2 && Input.GetKeyDown(KeyCode.Escape))
 			missionOn2 = false;
-		if(missionOn == val && Input.GetKeyDown(KeyCode.Escape))
+		if(missionOn && Input.GetKeyDown(KeyCode.Escape))
 			missionOn = false;
-		if(missionOn3 == val && Input.GetKeyDown(KeyCode.Escape))
+		if(missionOn3 && Input.GetKeyDown(KeyCode.Escape))
 			missionOn3 = false;
         // The music source follows the stored preference every frame. Any value other than "True"
         // or "False" leaves it unchanged.
@@ -144,7 +143,6 @@ public class Menu : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        bool val = true;
         GUI.skin = mySkin;
         if (!ShowLevel && !PlayerFire.level_menu)
         {
@@ -202,7 +200,7 @@ public class Menu : MonoBehaviour
 	                }
 				// The help overlay covers the whole screen and closes only through its own button,
 				// because Update skips Escape handling while showHelp is set.
-				if(showHelp == val)
+				if(showHelp)
 				{
 					GUI.DrawTexture(new Rect(0f,0f,SW,SH),screenShot);
 					if(GUI.Button(new Rect(SW*0.00001f,SH*0.001f,SH * 0.18f,SH*0.18f),string.Empty,mySkin.customStyles[14]))
@@ -232,7 +230,7 @@ public class Menu : MonoBehaviour
         }
         // The level grid is drawn only when both flags are set. Clearing level_menu alone hides
         // it.
-        if (ShowLevel == val && PlayerFire.level_menu == val)
+        if (ShowLevel && PlayerFire.level_menu)
         {
            
 			if(GUI.Button (new Rect(SW * 0.01f,SW * 0.01f,Screen.height * 0.35f,Screen.height * 0.35f * (80/240f)),string.Empty, mySkin.customStyles[15]))
@@ -315,7 +313,7 @@ public class Menu : MonoBehaviour
 				}
 
         }
-		if(missionOn == val)
+		if(missionOn)
 		{
 			// The briefing panel is 70% of the screen width wide and 0.6 × 611/893 of the width
 			// tall, centred vertically. At 1920 px wide that is 1344 × about 788.
@@ -341,7 +339,7 @@ public class Menu : MonoBehaviour
 				Application.LoadLevel(2);
 			}
 		}
-		if(missionOn2 == val)
+		if(missionOn2)
 		{
 			GUI.DrawTexture(new Rect((SW - SW * 0.7f)/2,(SH - SW*0.6f * 611/893)/2,SW*0.7f,SW*0.6f * 611/893),missionTexture2);
 			if(GUI.Button(new Rect(SW*0.8f,SH*0.12f,Screen.height * 0.11f,Screen.height * 0.11f),string.Empty,mySkin.customStyles[14]))
@@ -364,7 +362,7 @@ public class Menu : MonoBehaviour
 				Application.LoadLevel(2);
 			}
 		}
-		if(missionOn3 == val)
+		if(missionOn3)
 		{
 			GUI.DrawTexture(new Rect((SW - SW * 0.7f)/2,(SH - SW*0.6f * 611/893)/2,SW*0.7f,SW*0.6f * 611/893),missionTexture3);
 			if(GUI.Button(new Rect(SW*0.8f,SH*0.12f,Screen.height * 0.11f,Screen.height * 0.11f),string.Empty,mySkin.customStyles[14]))

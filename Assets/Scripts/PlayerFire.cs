@@ -1090,9 +1090,7 @@ public class PlayerFire : MonoBehaviour
         {
             Debug.DrawLine(transform.position, hit.point, Color.red);
 
-            string Stag = hit.collider.tag;
-
-            switch (Stag)
+            switch (hit.collider.tag)
             {
                 // The rocket's damage is resolved by this instant raycast, not by the physics
                 // rocket launched in CameraJerk. The tank object is removed after 1 s, and its 20
@@ -1280,12 +1278,9 @@ public class PlayerFire : MonoBehaviour
     /// </summary>
     public virtual void BuildingFire()
     {
-        GameObject smokeTempburn;
-        GameObject burn;
+        Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
 
-        smokeTempburn = (GameObject)Instantiate(prefabBuildingSmoke, hit.collider.transform.position, hit.collider.transform.rotation);
-
-        burn = (GameObject)Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
+        Instantiate(prefabBuildingFire, hit.collider.transform.position, hit.collider.transform.rotation);
     }
 
     public virtual void ActivateNextZombiesCollection()

@@ -99,7 +99,7 @@ public class StaticEnemyAI :MonoBehaviour
 		gameObject.rigidbody.useGravity=true;
 		
 		// Requires a scene object named "Player".
-		player = ((GameObject.Find("Player")as GameObject).transform as Transform);
+		player = GameObject.Find("Player").transform;
 
 	}
 	
@@ -124,10 +124,8 @@ public class StaticEnemyAI :MonoBehaviour
 	
 	public virtual void UpdateMovingToNextPatrolPoint()
 	{
-		Vector3 fromVector3 = new Vector3();
-		fromVector3 = GetCurrentDestination() ;
 		// Facing the destination first lets the local-space Translate move straight toward it.
-		transform.forward = fromVector3 - transform.position;
+		transform.forward = GetCurrentDestination() - transform.position;
 		transform.Translate(Vector3.forward * patrolWalkSpeed * Time.deltaTime);
 		// The enemy arrives within 0.5 units, but not while a death clip plays.
 		if( (GetCurrentDestination () - transform.position).magnitude < .5f&&!model.animation.IsPlaying("MG_Die_on_back")&&!model.animation.IsPlaying("Daying_on_back")&&!model.animation.IsPlaying("Daying_on_belt"))
@@ -135,7 +133,7 @@ public class StaticEnemyAI :MonoBehaviour
 			// The float Random.Range includes both ends; with the defaults the wait is 2 to 5
 			// seconds.
 			timeToWaitBeforeNextMove = Random.Range(delayAtPatrolPointMin,delayAtPatrolPointMax);
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX |RigidbodyConstraints.FreezeRotationZ |RigidbodyConstraints.FreezeRotationY |RigidbodyConstraints.FreezePositionX |RigidbodyConstraints.FreezePositionY |RigidbodyConstraints.FreezePositionZ;
+			rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			patrolBehaviorState = PatrolBehaviorState.WaitingForNextMove;
 			PlayerPrefs.SetInt("fire", 1);
 		}
@@ -149,25 +147,23 @@ public class StaticEnemyAI :MonoBehaviour
 			ChooseNextDestination();
 			
 			patrolBehaviorState = PatrolBehaviorState.MovingToNextPatrolPoint;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX |RigidbodyConstraints.FreezeRotationZ |RigidbodyConstraints.FreezeRotationY |RigidbodyConstraints.FreezePositionX |RigidbodyConstraints.FreezePositionY |RigidbodyConstraints.FreezePositionZ;
+			rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			PlayRandomWalkAnimation();
 		}
 	}
 	
 	public virtual void Update(){
-		bool Press=true;
-
 		if(PlayButton2.sound)
 				AudioListener.volume=1;
 		else
 				AudioListener.volume=0;
-		if(ButtonPressed.PaussedPress==Press){
-			this.rigidbody.constraints = RigidbodyConstraints.FreezeRotationX |RigidbodyConstraints.FreezeRotationZ |RigidbodyConstraints.FreezeRotationY |RigidbodyConstraints.FreezePositionX |RigidbodyConstraints.FreezePositionY |RigidbodyConstraints.FreezePositionZ;
+		if(ButtonPressed.PaussedPress){
+			this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
 		}
 		
 		if(PlayerPrefs.GetInt("MisiionFailed")==1||PlayerPrefs.GetInt("MisiionCompleted")==1){
-			this.rigidbody.constraints = RigidbodyConstraints.FreezeRotationX |RigidbodyConstraints.FreezeRotationZ |RigidbodyConstraints.FreezeRotationY |RigidbodyConstraints.FreezePositionX |RigidbodyConstraints.FreezePositionY |RigidbodyConstraints.FreezePositionZ;
+			this.rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
 		}
 		// At most one branch runs per frame. Both are skipped while paused, once the mission has

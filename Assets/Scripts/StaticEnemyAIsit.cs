@@ -134,7 +134,6 @@ public class StaticEnemyAIsit : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		if (!PlayButton2.sound)
 		{
 			AudioListener.volume = 0f;
@@ -143,12 +142,12 @@ public class StaticEnemyAIsit : MonoBehaviour
 		{
 			AudioListener.volume = 1f;
 		}
-		if (PlayerPrefs.GetInt("MisiionFailed") == 1 || PlayerPrefs.GetInt("MisiionCompleted") == 1 || ButtonPressed.PaussedPress == flag)
+		if (PlayerPrefs.GetInt("MisiionFailed") == 1 || PlayerPrefs.GetInt("MisiionCompleted") == 1 || ButtonPressed.PaussedPress)
 		{
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
 		}
-		if (ButtonPressed.PaussedPress == flag)
+		if (ButtonPressed.PaussedPress)
 		{
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 			model.animation.Stop();
@@ -184,7 +183,7 @@ public class StaticEnemyAIsit : MonoBehaviour
 			else
 			{
 				// enemyActivationDistance is static, so changing it affects every instance.
-				if (!(Vector3.Distance(playerForDist.position, enemyForDist.position) > (float)enemyActivationDistance) && !ButtonPressed.PaussedPress)
+				if (!(Vector3.Distance(playerForDist.position, enemyForDist.position) > enemyActivationDistance) && !ButtonPressed.PaussedPress)
 				{
 					if (!model.animation.IsPlaying("Daying_squat") || !model.animation.IsPlaying("Daying_on_back") || !model.animation.IsPlaying("MG_Die_on_back") || !model.animation.IsPlaying("MG_Die_on_back"))
 					{
@@ -206,10 +205,10 @@ public class StaticEnemyAIsit : MonoBehaviour
 							model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9f);
 							// Keeps the enemy upright when the player is above or below it.
 							model.eulerAngles = new Vector3(0f, model.eulerAngles.y, 0f);
-							Vector3 vector = model.TransformDirection(0f, 0f, localSpeed);
+							Vector3 velocity = model.TransformDirection(0f, 0f, localSpeed);
 							// Moves localSpeed units per second along the facing direction. At 5
 							// units and 0.02 s per frame, that is 0.1 units per frame.
-							GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + vector * Time.deltaTime);
+							GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 							model.animation.Play(runAnim.name);
 							// ZombieRun is scheduled once per approach. Attack clears the flag, so
 							// a later approach schedules it again.
@@ -288,22 +287,22 @@ public class StaticEnemyAIsit : MonoBehaviour
 		model.animation[FromStandingAnim.name].layer = 1;
 		model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9f);
 		model.eulerAngles = new Vector3(0f, model.eulerAngles.y, 0f);
-		Vector3 vector = model.TransformDirection(0f, 0f, localSpeed);
-		GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + vector * Time.deltaTime);
+		Vector3 velocity = model.TransformDirection(0f, 0f, localSpeed);
+		GetComponent<Rigidbody>().MovePosition(GetComponent<Rigidbody>().position + velocity * Time.deltaTime);
 		model.animation.Play(runAnim.name);
 		isZombieRun = false;
 		if (model.animation.IsPlaying(attackAnim.name) || model.animation.IsPlaying(layingAnim.name))
 		{
-			Vector3 vector2 = player.position - base.transform.position;
+			Vector3 forward = player.position - transform.position;
 			RaycastHit hitInfo = default(RaycastHit);
 			// The ray starts 3 units above the enemy. Damage applies only when the first collider
 			// hit is tagged Player or MainCamera, so anything in between blocks it.
-			if (Physics.Raycast(base.transform.position + new Vector3(0f, 3f, 0f), vector2, out hitInfo))
+			if (Physics.Raycast(transform.position + new Vector3(0f, 3f, 0f), forward, out hitInfo))
 			{
-				Vector3 vector3 = hitInfo.point - base.transform.position;
-				Vector3 direction = Vector3.Reflect(vector3, hitInfo.normal);
-				Debug.DrawLine(base.transform.position, hitInfo.point, Color.red);
-				Debug.DrawRay(hitInfo.point, direction, Color.green);
+				Vector3 direction = hitInfo.point - transform.position;
+				Vector3 reflect = Vector3.Reflect(direction, hitInfo.normal);
+				Debug.DrawLine(transform.position, hitInfo.point, Color.red);
+				Debug.DrawRay(hitInfo.point, reflect, Color.green);
 				if ((hitInfo.collider.tag == "Player" || hitInfo.collider.tag == "MainCamera") && PlayerPrefs.GetInt("MisiionFailed") == 0 && PlayerPrefs.GetInt("MisiionCompleted") == 0 && !ButtonPressed.PaussedPress)
 				{
 					// Damage is given per second, scaled by the frame's time, and depends on the
@@ -355,8 +354,8 @@ public class StaticEnemyAIsit : MonoBehaviour
 	{
 		// Gives 0 or 1, and each value picks one of the two clips. Sound plays only while the
 		// "Sound" pref is 0.
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num == 0)
+		int index = UnityEngine.Random.Range(0, 2);
+		if (index == 0)
 		{
 			if (PlayerPrefs.GetInt("Sound") == 0)
 			{
@@ -386,16 +385,16 @@ public class StaticEnemyAIsit : MonoBehaviour
 
 	public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
-		GameObject gameObject = new GameObject("One shot audio");
-		gameObject.transform.position = position;
-		AudioSource audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		GameObject emitter = new GameObject("One shot audio");
+		emitter.transform.position = position;
+		AudioSource audioSource = (AudioSource)emitter.AddComponent(typeof(AudioSource));
 		audioSource.clip = clip;
 		audioSource.volume = volume;
 		audioSource.minDistance = 20f;
 		audioSource.Play();
 		GetComponent<AudioSource>().PlayOneShot(clip, 2f);
 		// The temporary object lives only as long as the clip.
-		UnityEngine.Object.Destroy(gameObject, clip.length);
+		UnityEngine.Object.Destroy(emitter, clip.length);
 		return audioSource;
 	}
 
@@ -406,11 +405,11 @@ public class StaticEnemyAIsit : MonoBehaviour
 		if (!(Time.time <= nextFire))
 		{
 			isMachineFire = true;
-			Transform transform = UnityEngine.Object.Instantiate(bullet, bulletPosition.position, bulletPosition.rotation) as Transform;
-			transform.rigidbody.velocity = base.transform.TransformDirection(new Vector3(-4f, 0f, bulletSpeed + 100f));
+			Transform firedBullet = UnityEngine.Object.Instantiate(bullet, bulletPosition.position, bulletPosition.rotation) as Transform;
+			firedBullet.rigidbody.velocity = transform.TransformDirection(new Vector3(-4f, 0f, bulletSpeed + 100f));
 			// Keeps the spawned bullet from colliding with this enemy.
-			Physics.IgnoreCollision(transform.collider, base.collider, true);
-			UnityEngine.Object.Destroy(transform.gameObject, 2.5f);
+			Physics.IgnoreCollision(firedBullet.collider, collider, true);
+			UnityEngine.Object.Destroy(firedBullet.gameObject, 2.5f);
 			nextFire = Time.time + fireRate;
 			countBullets++;
 			if (countBullets > 14)
