@@ -7,5 +7,5 @@ using UnityEngine;
 [System.Serializable]
 public class ButtonClick : MonoBehaviour
 {
-	public static int abc;
+	public static int mission;
 }

@@ -140,9 +140,9 @@ public class ButtonNavigation : MonoBehaviour {
 		for (int i = 0; i<DisableObjects.Length;	i++) {
 			DisableObjects[i].SetActive(false);
 		}
-		AdsManager A = AdsManager.SharedObject ();
-		A.HideBanner ();
-		A.HideAdmobInterstitial ();
+		AdsManager ads = AdsManager.SharedObject ();
+		ads.HideBanner ();
+		ads.HideAdmobInterstitial ();
 		// Clearing IsLevel keeps MenuControl from showing the level panel again during the load.
 		MenuControl.IsLevel = false;
 		PlayerPrefs.SetInt ("abc", 1);
@@ -202,9 +202,9 @@ public class ButtonNavigation : MonoBehaviour {
 		MenuControl.IsLevel = false;
 		Level2Texture.SetActive (true);
 		PlayerPrefs.SetInt ("abc", 2);
-		AdsManager A = AdsManager.SharedObject ();
-		A.HideBanner ();
-		A.HideAdmobInterstitial ();
+		AdsManager ads = AdsManager.SharedObject ();
+		ads.HideBanner ();
+		ads.HideAdmobInterstitial ();
 		StartCoroutine (ScenceLoading2());
 	}
 	public void level_3()
@@ -214,9 +214,9 @@ public class ButtonNavigation : MonoBehaviour {
 			DisableObjects[i].SetActive(false);
 		}
 
-		AdsManager A = AdsManager.SharedObject ();
-		A.HideBanner ();
-		A.HideAdmobInterstitial ();
+		AdsManager ads = AdsManager.SharedObject ();
+		ads.HideBanner ();
+		ads.HideAdmobInterstitial ();
 		MenuControl.IsLevel = false;
 		Level3Texture.SetActive (true);
 		PlayerPrefs.SetInt ("abc", 3);

@@ -33,14 +33,14 @@ public class LevelController : MonoBehaviour
     public virtual void CompleteMenu()
     {
         StartCoroutine_Auto(Load());
-        // Only abc values 1 and 2 record a cleared mission; any other value saves nothing before
-        // leaving.
-        if (ButtonClick.abc == 1)
+        // Only mission values 1 and 2 record a cleared mission; any other value saves nothing
+        // before leaving.
+        if (ButtonClick.mission == 1)
         {
             PlayerPrefs.SetInt("MisiionCompleted", 0);
             PlayerPrefs.SetInt("OneCleared", 1);
         }
-        if (ButtonClick.abc == 2)
+        if (ButtonClick.mission == 2)
         {
             PlayerPrefs.SetInt("MisiionCompleted", 0);
             PlayerPrefs.SetInt("TwoCleared", 1);
@@ -60,12 +60,12 @@ public class LevelController : MonoBehaviour
 	public virtual void CompleteRestart()
 	{
 		StartCoroutine_Auto(Load());
-        if (ButtonClick.abc == 1)
+        if (ButtonClick.mission == 1)
         {
             PlayerPrefs.SetInt("MisiionCompleted", 0);
             PlayerPrefs.SetInt("OneCleared", 1);
         }
-        if (ButtonClick.abc == 2)
+        if (ButtonClick.mission == 2)
         {
             PlayerPrefs.SetInt("MisiionCompleted", 0);
             PlayerPrefs.SetInt("TwoCleared", 1);
@@ -77,12 +77,12 @@ public class LevelController : MonoBehaviour
 	public virtual void Next()
 	{
         StartCoroutine_Auto(Load());
-        if (ButtonClick.abc == 1)
+        if (ButtonClick.mission == 1)
         {
             PlayerPrefs.SetInt("MisiionCompleted", 0);
             PlayerPrefs.SetInt("OneCleared", 1);
         }
-        if (ButtonClick.abc == 2)
+        if (ButtonClick.mission == 2)
         {
             PlayerPrefs.SetInt("MisiionCompleted", 0);
             PlayerPrefs.SetInt("TwoCleared", 1);

@@ -318,18 +318,18 @@ public class PlayerFire : MonoBehaviour
             AudioListener.volume = 0;
         }
 
-        // ButtonClick.abc follows the loaded scene index. CameraJerk and ReloadWeapon use it to
-        // choose animation names and speeds.
+        // ButtonClick.mission follows the loaded scene index. CameraJerk and ReloadWeapon use it
+        // to choose animation names and speeds.
         if (Application.loadedLevel == 1)
-            ButtonClick.abc = 1;
+            ButtonClick.mission = 1;
 
         if (Application.loadedLevel == 2)
-            ButtonClick.abc = 2;
+            ButtonClick.mission = 2;
 
         if (Application.loadedLevel == 3)
-            ButtonClick.abc = 3;
+            ButtonClick.mission = 3;
 
-        print("abc=" + ButtonClick.abc);
+        print("mission=" + ButtonClick.mission);
 
         if (ButtonPressed.CameraMove)
             CameraMovement.gameObject.SetActive(true);
@@ -383,10 +383,10 @@ public class PlayerFire : MonoBehaviour
         {
             // The delay before moving to the next scene depends on the scene: 22 s for scene 1 and
             // 10 s for scene 2. No other scene schedules it.
-            if (ButtonClick.abc == 1)
+            if (ButtonClick.mission == 1)
                 Invoke("CameraDeactive", 22);
             else
-                if (ButtonClick.abc == 2)
+                if (ButtonClick.mission == 2)
                     Invoke("CameraDeactive", 10);
         }
 
@@ -559,7 +559,7 @@ public class PlayerFire : MonoBehaviour
         GUI.skin = guiSkin;
 
         //#################Mission Complete###############################
-        if (levelActive == 6 && ButtonClick.abc == 2 && PlayerPrefs.GetInt("Mission") == 1)
+        if (levelActive == 6 && ButtonClick.mission == 2 && PlayerPrefs.GetInt("Mission") == 1)
         {
             // The height keeps the dialog art at an 893:611 ratio. With SW = 1280 and SH = 720,
             // the height is 768 × 611 / 893 ≈ 525 and the top edge is (720 − 525) / 2 ≈ 97.
@@ -822,14 +822,14 @@ public class PlayerFire : MonoBehaviour
     {
         if (SelWeapon == WEAPON_GUN)
         {
-            if (ButtonClick.abc == 2)
+            if (ButtonClick.mission == 2)
             {
                 GameObject Spark1 = (GameObject)Instantiate(flme, flmePosition.transform.position, flmePosition.transform.rotation);
                 Destroy(Spark1, 0.1f);
                 SPlayerProperties.GunMachine.animation.Play("Fire");
             }
 
-            if (ButtonClick.abc == 3)
+            if (ButtonClick.mission == 3)
             {
                 GameObject Spark2 = (GameObject)Instantiate(flme, flmePosition.transform.position, flmePosition.transform.rotation);
                 Destroy(Spark2, 0.1f);
@@ -837,7 +837,7 @@ public class PlayerFire : MonoBehaviour
                 SPlayerProperties.GunMachine.animation["fire1"].speed = 6.0f;
             }
 
-            if (ButtonClick.abc == 1)
+            if (ButtonClick.mission == 1)
             {
                 GameObject Spark = (GameObject)Instantiate(flme, flmePosition.transform.position, flmePosition.transform.rotation);
                 Destroy(Spark, 0.1f);
@@ -970,13 +970,13 @@ public class PlayerFire : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Sound") == 0)
                 AudioSource.PlayClipAtPoint(ReloadSound, transform.position);
-            if (ButtonClick.abc == 2)
+            if (ButtonClick.mission == 2)
                 SPlayerProperties.GunMachine.animation.Play("Reload");
 
-            if (ButtonClick.abc == 3)
+            if (ButtonClick.mission == 3)
                 SPlayerProperties.GunMachine.animation.Play("reload");
 
-            if (ButtonClick.abc == 1)
+            if (ButtonClick.mission == 1)
                 SPlayerProperties.GunMachine.animation.Play("reload1");
 
             // Every reload takes a full 30 from the reserve and refills the magazine to 30. The
