@@ -1012,7 +1012,7 @@ public class PlayerFire : MonoBehaviour
         if (!Physics.Raycast(ray, out hit))
             return;
 
-        GameObject tempRocket;
+        GameObject tempEffect;
 
         if (SelWeapon == WEAPON_TT || SelWeapon == WEAPON_GUN)
         {
@@ -1042,39 +1042,39 @@ public class PlayerFire : MonoBehaviour
                     break;
 
                 case "Metal":
-                    tempRocket = (GameObject)Instantiate(car, hit.point, transform.rotation);
-                    Destroy(tempRocket, 1);
+                    tempEffect = (GameObject)Instantiate(car, hit.point, transform.rotation);
+                    Destroy(tempEffect, 1);
                     break;
 
                 case "TankBody":
-                    tempRocket = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
-                    Destroy(tempRocket, 1);
+                    tempEffect = (GameObject)Instantiate(metalEffect, hit.point, transform.rotation);
+                    Destroy(tempEffect, 1);
 
                     AudioSource.PlayClipAtPoint(metalSound, transform.position);
                     break;
 
                 case "Concrete":
-                    tempRocket = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    Destroy(tempRocket, 0.7f);
+                    tempEffect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    Destroy(tempEffect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                     break;
 
                 case "Building":
-                    tempRocket = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
-                    Destroy(tempRocket, 0.7f);
+                    tempEffect = (GameObject)Instantiate(concreteEffect, hit.point, transform.rotation);
+                    Destroy(tempEffect, 0.7f);
 
                     AudioSource.PlayClipAtPoint(concreteSound, transform.position);
                     break;
 
                 case "Dirt":
-                    tempRocket = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    Destroy(tempRocket, 1);
+                    tempEffect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    Destroy(tempEffect, 1);
                     break;
 
                 case "Steel":
-                    tempRocket = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
-                    Destroy(tempRocket, 1);
+                    tempEffect = (GameObject)Instantiate(dirtEffect, hit.point, transform.rotation);
+                    Destroy(tempEffect, 1);
                     break;
 
                 // 999.9999 lifts playerHealth above the 500 threshold that Update uses for
@@ -1096,9 +1096,9 @@ public class PlayerFire : MonoBehaviour
                 // rocket launched in CameraJerk. The tank object is removed after 1 s, and its 20
                 // points arrive 1 s later through TankHit.
                 case "TankBody":
-                    tempRocket = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
+                    tempEffect = (GameObject)Instantiate(tankeffect, hit.point, transform.rotation);
                     Tank_Texture = true;
-                    Destroy(tempRocket, 10);
+                    Destroy(tempEffect, 10);
 
                     Destroy(hit.collider.gameObject, 1);
                     Invoke("TankHit", 1);
